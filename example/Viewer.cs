@@ -74,12 +74,8 @@ public static class Viewer {
 			string[] xyz = line.Substring(5).Split(',');
 			Input.acceleration = new Vector3(Number(xyz[0]), Number(xyz[1]), Number(xyz[2]));
 		} else if (line != "") {
-			int space = line.IndexOf(' ');
-			if (space < 0) {
-				home.gameObject.SendMessage(line, "");
-			} else {
-				home.gameObject.SendMessage(line.Substring(0, space), line.Substring(space + 1));
-			}
+			string[] message = line.Split(' ', 2);
+			home.gameObject.SendMessage(message[0], message.Length > 1 ? message[1] : "");
 		}
 	}
 
