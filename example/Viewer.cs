@@ -56,7 +56,7 @@ public static class Viewer {
 		return home;
 	}
 
-	static GameObject Part(string name, string tag) {
+	public static GameObject Part(string name, string tag) {
 		GameObject part = new GameObject(name);
 		part.tag = tag;
 		part.AddComponent<Renderer>();

@@ -262,28 +262,28 @@ public class HomeSwitch : MonoBehaviour {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("RightTag")) {
 				// Reading renderer.material gives this renderer its own material instance, so the
 				// change does not reach other objects sharing the material asset.
-				right.renderer.material.mainTexture = pic1texture;
+				setting.renderer.material.mainTexture = pic1texture;
 			}
     	}
     	
         if (opt=="Pic2") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("RightTag")) {
-				right.renderer.material.mainTexture = pic2texture;
+				setting.renderer.material.mainTexture = pic2texture;
 			}
     	}
         if (opt=="Pic3") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("RightTag")) {
-				right.renderer.material.mainTexture = pic3texture;
+				setting.renderer.material.mainTexture = pic3texture;
 			}
     	}
         if (opt=="Pic4") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("RightTag")) {
-				right.renderer.material.mainTexture = pic4texture;
+				setting.renderer.material.mainTexture = pic4texture;
 			}
     	}
         if (opt=="Pic5") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("RightTag")) {
-				right.renderer.material.mainTexture = pic5texture;
+				setting.renderer.material.mainTexture = pic5texture;
 			}
     	}
     }
@@ -291,27 +291,27 @@ public class HomeSwitch : MonoBehaviour {
     public void ChangeLeftColor(string opt) {
     	if (opt=="Pic6") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("LeftTag")) {
-				left.renderer.material.mainTexture = pic6texture;
+				setting.renderer.material.mainTexture = pic6texture;
 			}
     	}
         if (opt=="Pic7") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("LeftTag")) {
-				left.renderer.material.mainTexture = pic7texture;
+				setting.renderer.material.mainTexture = pic7texture;
 			}
     	}
         if (opt=="Pic8") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("LeftTag")) {
-				left.renderer.material.mainTexture = pic8texture;
+				setting.renderer.material.mainTexture = pic8texture;
 			}
     	}
         if (opt=="Pic9") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("LeftTag")) {
-				left.renderer.material.mainTexture = pic9texture;
+				setting.renderer.material.mainTexture = pic9texture;
 			}
     	}
         if (opt=="Pic10") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("LeftTag")) {
-				left.renderer.material.mainTexture = pic10texture;
+				setting.renderer.material.mainTexture = pic10texture;
 			}
     	}
     }
@@ -319,22 +319,22 @@ public class HomeSwitch : MonoBehaviour {
     public void ChangeWallColor(string opt) {
         if (opt=="Blue") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("WallTag")) {
-				wall.renderer.material.mainTexture = bluetexture;
+				setting.renderer.material.mainTexture = bluetexture;
 			}
     	}
         if (opt=="Grey") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("WallTag")) {
-				wall.renderer.material.mainTexture = greytexture;
+				setting.renderer.material.mainTexture = greytexture;
 			}
     	}
         if (opt=="Red") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("WallTag")) {
-				wall.renderer.material.mainTexture = redtexture;
+				setting.renderer.material.mainTexture = redtexture;
 			}
     	}
         if (opt=="Green") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("WallTag")) {
-				wall.renderer.material.mainTexture = greentexture;
+				setting.renderer.material.mainTexture = greentexture;
 			}
     	}
     }
@@ -342,17 +342,17 @@ public class HomeSwitch : MonoBehaviour {
     public void ChangeFloorColor(string opt) {
     	if (opt=="Wood") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("FloorTag")) {
-				floor.renderer.material.mainTexture = woodtexture;
+				setting.renderer.material.mainTexture = woodtexture;
 			}
     	}
         if (opt=="Check1") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("FloorTag")) {
-				floor.renderer.material.mainTexture = check1texture;
+				setting.renderer.material.mainTexture = check1texture;
 			}
     	}
         if (opt=="Check2") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("FloorTag")) {
-				floor.renderer.material.mainTexture = check2texture;
+				setting.renderer.material.mainTexture = check2texture;
 			}
     	}
     }
@@ -360,17 +360,17 @@ public class HomeSwitch : MonoBehaviour {
     public void ChangeBedColor(string opt) {
         if (opt=="Bed1") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("BedTag")) {
-				bed.renderer.material.mainTexture = bed1texture;
+				setting.renderer.material.mainTexture = bed1texture;
 			}
     	}
         if (opt=="Bed2") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("BedTag")) {
-				bed.renderer.material.mainTexture = bed2texture;
+				setting.renderer.material.mainTexture = bed2texture;
 			}
     	}
         if (opt=="Bed3") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("BedTag")) {
-				bed.renderer.material.mainTexture = bed3texture;
+				setting.renderer.material.mainTexture = bed3texture;
 			}
     	}
     }
@@ -378,12 +378,12 @@ public class HomeSwitch : MonoBehaviour {
     public void ChangeChairColor(string opt) {
         if (opt=="Chair1") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("ChairTag")) {
-				chair.renderer.material.mainTexture = chair1texture;
+				setting.renderer.material.mainTexture = chair1texture;
 			}
     	}
         if (opt=="Chair2") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("ChairTag")) {
-				chair.renderer.material.mainTexture = chair2texture;
+				setting.renderer.material.mainTexture = chair2texture;
 			}
     	}
     }
@@ -391,12 +391,12 @@ public class HomeSwitch : MonoBehaviour {
     public void ChangeDoorColor(string opt) {
         if (opt=="Door1") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("DoorTag")) {
-				door.renderer.material.mainTexture = door1texture;
+				setting.renderer.material.mainTexture = door1texture;
 			}
     	}
         if (opt=="Door2") {
     		foreach(GameObject setting in GameObject.FindGameObjectsWithTag("DoorTag")) {
-				door.renderer.material.mainTexture = door2texture;
+				setting.renderer.material.mainTexture = door2texture;
 			}
     	}
     }

@@ -55,7 +55,10 @@ public class ViewerTests {
 	}
 
 	[Fact]
-	public void ChangeColorMessagesRetextureTheirPartAndUnknownNamesLeaveIt() {
+	public void ChangeColorMessagesRetextureEveryTaggedPartAndUnknownNamesLeaveThem() {
+		GameObject[] parts = { home.right, home.left, home.wall, home.floor, home.bed, home.chair, home.door };
+		// A second object under each part's tag, as a room with two walls has.
+		GameObject[] seconds = parts.Select(part => Viewer.Part(part.name + "2", part.tag)).ToArray();
 		Run("ChangeRightColor Pic5");
 		Run("ChangeLeftColor Pic10");
 		Run("ChangeWallColor Green");
@@ -64,8 +67,9 @@ public class ViewerTests {
 		Run("ChangeChairColor Chair2");
 		Run("ChangeDoorColor Door1");
 		Run("ChangeWallColor Purple");
-		GameObject[] parts = { home.right, home.left, home.wall, home.floor, home.bed, home.chair, home.door };
-		Assert.Equal(new[] { "pic5texture", "pic10texture", "greentexture", "check2texture", "bed3texture", "chair2texture", "door1texture" }, parts.Select(TextureName));
+		string[] textures = { "pic5texture", "pic10texture", "greentexture", "check2texture", "bed3texture", "chair2texture", "door1texture" };
+		Assert.Equal(textures, parts.Select(TextureName));
+		Assert.Equal(textures, seconds.Select(TextureName));
 	}
 
 	[Fact]
