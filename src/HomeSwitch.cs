@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -145,10 +146,10 @@ public class HomeSwitch : MonoBehaviour {
 	
 	/// <summary>
 	/// On a parse failure TryParse writes 0, so bad input sends the camera to the 0 stop rather
-	/// than leaving it where it was. Parsing follows the current culture's decimal separator.
+	/// than leaving it where it was. Parsing reads '.' as the decimal point whatever the device's culture.
 	/// </summary>
 	public void SetCamOffset(string offset) {
-		float.TryParse(offset, out camOffsetFactor);
+		float.TryParse(offset, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out camOffsetFactor);
 	}
 	
 	/// <summary>
@@ -402,14 +403,14 @@ public class HomeSwitch : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Expects "x,y" as decimal numbers; float.Parse throws on a malformed value and the index
+	/// Expects "x,y" as decimal numbers with a '.' point; float.Parse throws on a malformed value and the index
 	/// throws when the comma is missing.
 	/// </summary>
 	private void SendTouchXY(string xy) {
 		string[] xyArray = xy.Split(',');
 		// Flips y from a top-left origin to Unity's bottom-left screen origin: on a 1080-high
 		// screen, y 100 becomes 980.
-		Vector3 pixelPos = new Vector3(float.Parse(xyArray[0]),Screen.height-float.Parse(xyArray[1]),0.0f);
+		Vector3 pixelPos = new Vector3(float.Parse(xyArray[0], CultureInfo.InvariantCulture),Screen.height-float.Parse(xyArray[1], CultureInfo.InvariantCulture),0.0f);
 		// The text readout is optional; with no TextMesh assigned the coordinates are computed and
 		// dropped.
 		if (touchCoord != null) {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -6,8 +7,14 @@ using Xunit;
 
 // Each test builds the viewer's scene through its start. The stand-in's scene is one per process, so
 // the tests stay in this one class, which xunit never runs in parallel.
-public class ViewerTests {
+public class ViewerTests : IDisposable {
 	readonly HomeSwitch home = Viewer.Build();
+	readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+	// A test may set a comma-decimal culture, as a German phone has; this puts the first one back.
+	public void Dispose() {
+		CultureInfo.CurrentCulture = culture;
+	}
 
 	// Feeds one line of input, then runs that many frames.
 	static void Run(string line, int frames = 1) {
@@ -81,7 +88,8 @@ public class ViewerTests {
 	}
 
 	[Fact]
-	public void SwipesStepOneStopAndHoldAtTheEnds() {
+	public void SwipesStepOneStopAndHoldAtTheEndsOnACommaDecimalDevice() {
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Assert.Equal(2f, GlideAfter("SetSimulateCamOffset LEFT"));
 		Assert.Equal(2f, GlideAfter("SetSimulateCamOffset LEFT"));
 		Assert.Equal(0f, GlideAfter("SetSimulateCamOffset RIGHT"));
@@ -134,6 +142,9 @@ public class ViewerTests {
 	[Fact]
 	public void TouchReadsFromTheBottomOfTheScreenAndNeedsAComma() {
 		Run("SendTouchXY 100,100");
+		Assert.Equal("(100,980)", home.touchCoord.text);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Run("SendTouchXY 100.0,100.0");
 		Assert.Equal("(100,980)", home.touchCoord.text);
 		Assert.Throws<IndexOutOfRangeException>(() => Viewer.Feed("SendTouchXY 100"));
 	}
