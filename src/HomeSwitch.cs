@@ -200,12 +200,9 @@ public class HomeSwitch : MonoBehaviour {
 	}
 
 	public void SetAccel(string opt) {
-		bool result;
 		if (opt=="yes") {
-			result = false;
 			accamera1.GetComponent<Accel>().enabled = false;
 		} else {
-			result = true;
 			accamera1.GetComponent<Accel>().enabled = true;
 		}
 	}
